@@ -1,0 +1,101 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class LevelRandomMissionTemplate : MonoBehaviour {
+	
+	private bool sceneEntered = false;
+	private int currentScene = 0;
+	
+	bool buttonDown = false;
+	float buttonPress = 0;
+	
+	private float currentSceneTimer = 0;
+	private float currentSceneTimerLimit = 10;
+	public List<Material> sceneText;
+	public List<Material> sceneInstructions;
+	public List<GameObject> sceneAudio;
+	
+	public GameObject sceneTextOutput;
+	public GameObject sceneInstructionsOutput;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(sceneEntered)
+		{
+			if(currentScene < sceneText.Count-1 && sceneTextOutput != null || currentScene < sceneInstructions.Count-1 && sceneInstructionsOutput != null)
+			{
+				currentSceneTimer += Time.deltaTime;
+				///////////////////////////////////////////////////
+				/// User Input
+				///////////////////////////////////////////////////
+				if(Input.GetButton("Fire1") || Input.GetButton("Fire2") || Input.GetButton("Fire3"))
+				{
+					if (!buttonDown && buttonPress > 0.1f)
+					{
+						if(sceneTextOutput != null)
+						{
+							currentScene = sceneText.Count-1;
+							sceneTextOutput.renderer.sharedMaterial = sceneText[currentScene];
+						}
+						
+						if(sceneInstructionsOutput != null)
+						{
+							currentScene = sceneInstructions.Count-1;
+							sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
+						}
+						buttonDown = true;
+					}
+					buttonPress = 0;
+					currentSceneTimer = 0;
+				}
+				else if(currentSceneTimer > currentSceneTimerLimit)
+				{
+					if(sceneTextOutput != null)
+					{
+						currentScene = sceneText.Count-1;
+						sceneTextOutput.renderer.sharedMaterial = sceneText[currentScene];
+					}
+					
+					if(sceneInstructionsOutput != null)
+					{
+						currentScene = sceneInstructions.Count-1;
+						sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
+					}
+					buttonDown = true;
+					buttonPress = 0;
+					currentSceneTimer = 0;
+				}
+				else
+				{
+					buttonDown = false;
+					buttonPress += Time.deltaTime;
+				}
+			}
+		}
+	}
+	
+	void OnTriggerEnter()
+	{
+		if(!sceneEntered)
+		{
+			if(sceneTextOutput != null)
+			{
+				currentScene = Random.Range(0,sceneText.Count-1);
+				sceneTextOutput.renderer.sharedMaterial = sceneText[currentScene];
+			}
+			
+			if(sceneInstructionsOutput != null)
+			{
+				currentScene = Random.Range(0,sceneInstructions.Count-1);
+				sceneInstructionsOutput.renderer.sharedMaterial = sceneInstructions[currentScene];
+			}
+			
+			sceneEntered = true;
+		}
+	}
+}

@@ -1,0 +1,411 @@
+using UnityEngine;
+
+public class TP_Motor : MonoBehaviour
+{
+	public static TP_Motor Instance;
+	
+	public Character_Animation characterAnimator = null;
+	
+	public string objectName;
+	
+	public Transform originalParent;
+	
+	public GameObject textPlane = null;
+	
+	private float perspectiveTimer = 0f;
+	
+	public bool disableGravity = false;
+	
+	public bool disableSlowGravity = false;
+	
+	public GameObject checkpoint = null;
+
+	private Vector3 moveInput;
+	
+	public Vector3 currentVelocity;
+	
+	public float jumpVelocity = 0f;
+	
+	private int layerMask = (1 << 20) - 1;
+	
+	private Vector2 previousVelocity = Vector2.zero;
+	
+	private GameObject farthestPlane = null;
+	
+	private void Awake()
+	{
+		Instance = this;
+		objectName = name;
+		Physics.IgnoreLayerCollision(0, 20);
+		Physics.IgnoreLayerCollision(0, 22);
+		if(characterAnimator == null)
+		{
+			characterAnimator = (Character_Animation)GetComponent(typeof(Character_Animation));
+		}
+		originalParent = transform.parent;
+	}
+
+	
+	private void Update()
+	{
+		if(Input.GetButton("Back"))
+		{
+			Application.LoadLevel("MainMenu2");
+		}
+		ProcessPlayerMotionCharacterController();
+		ProcessVisiblePlane();
+		ProcessPlayerAnimation();
+		ProcessCheckPoint();
+	}
+	
+	private void ProcessCheckPoint()
+	{
+		RaycastHit[] hits = Physics.RaycastAll(transform.position, -transform.up, transform.localScale.y * 2f);
+		foreach(RaycastHit hit in hits)
+		{
+			if(hit.collider.gameObject.tag == "Checkpoint")
+			{
+				checkpoint = hit.collider.gameObject;
+			}
+		}
+	}
+	
+	public void RestartAtCheckPoint()
+	{
+		transform.position = checkpoint.transform.position + new Vector3(0f, 5f, 0f);
+	}
+	
+	private void ProcessVisiblePlane()
+	{
+		perspectiveTimer += Time.deltaTime;
+		if(perspectiveTimer > 0.1f)
+		{
+			farthestPlane = null;
+			perspectiveTimer = 0f;
+		}
+		Vector3[] hitPoints = new Vector3[10];
+		Vector3 farthestHitPoint = Vector3.zero;
+		RaycastHit[] hits = Physics.RaycastAll(Camera.mainCamera.transform.position, -Camera.mainCamera.transform.position + transform.position, Vector3.Distance(Camera.mainCamera.transform.position, transform.position));
+		if(farthestPlane == null)
+		{
+			foreach(RaycastHit hit in hits)
+			{
+				if(hit.collider.gameObject.layer == 20 && hit.transform.parent == transform)
+				{			 
+					if(farthestPlane == null)
+					{
+						farthestPlane = hit.collider.gameObject;
+						farthestHitPoint = hit.point;
+					}
+					else
+					{
+						if(Vector3.Distance(farthestHitPoint, Camera.mainCamera.transform.position) < Vector3.Distance(hit.point, Camera.mainCamera.transform.position))
+						{
+							farthestPlane = hit.collider.gameObject;
+							farthestHitPoint = hit.point;
+						}
+					}
+				}
+			}
+		}
+		if(farthestPlane != null)
+		{
+			foreach(Transform child in transform)
+			{
+				if(child.gameObject.layer == 20)
+				{
+					Renderer[] renderers = child.gameObject.GetComponentsInChildren<Renderer>();
+					foreach(Renderer renderer in renderers)
+					{
+						renderer.enabled = false;
+					}
+				}
+			}
+			Transform originalCylinderParent = transform.Find("Cylinder");
+			for(int i = 1; i <= 9; i++)
+			{
+				originalCylinderParent.Find("Cylinder" + i).renderer.enabled = true;
+				originalCylinderParent.Find("Cylinder" + i).renderer.sharedMaterial = farthestPlane.transform.Find(farthestPlane.name + "_" + i).renderer.sharedMaterial;
+				originalCylinderParent.Find("Cylinder" + i).transform.position = (farthestPlane.transform.Find(farthestPlane.name + "_" + i).transform.position + transform.position)*0.5f;
+				originalCylinderParent.Find("Cylinder" + i).LookAt(Camera.mainCamera.transform.position);
+			}
+		}
+		else
+		{
+			foreach(Transform child in transform)
+			{
+				if(child.gameObject.layer == 20)
+				{
+					Renderer[] renderers = child.gameObject.GetComponentsInChildren<Renderer>();
+					foreach(Renderer renderer in renderers)
+					{
+						renderer.enabled = false;
+					}
+				}
+				else if(child.gameObject.layer == 20)
+				{
+					Renderer[] renderers = child.gameObject.GetComponentsInChildren<Renderer>();
+					foreach(Renderer renderer in renderers)
+					{
+						if(renderer != child.gameObject.renderer)
+						{
+							renderer.enabled = true;
+						}
+					}
+				}
+			}
+			Transform originalCylinderParent = transform.Find("Cylinder");
+			for(int i = 1; i <= 9; i++)
+			{
+				originalCylinderParent.Find("Cylinder" + i).renderer.enabled = false;
+			}
+		}
+	}
+	
+	private void ProcessPlayerAnimation()
+	{
+		characterAnimator.UpdateAnimation(currentVelocity);
+	}
+	
+	private void ProcessPlayerMotionCharacterController()
+	{
+		if(GetComponent<CharacterController>() == null)
+		{
+			return;
+		}
+		if(disableGravity == true)
+		{
+			currentVelocity = new Vector3(0, 0.004f, 0);
+			GetComponent<CharacterController>().Move(currentVelocity);
+			previousVelocity = new Vector2(currentVelocity.x, currentVelocity.z);
+			return;
+		}
+		if(disableSlowGravity == true)
+		{
+			currentVelocity = new Vector3(0, -0.01f, 0);
+			GetComponent<CharacterController>().Move(currentVelocity);
+			previousVelocity = new Vector2(currentVelocity.x, currentVelocity.z);
+			if(GetComponent<CharacterController>().isGrounded == true)
+			{
+				disableSlowGravity = false;
+			}
+			return;
+		}
+		moveInput = new Vector3(GetInputX(), 0, GetInputY());
+		SnapAlignCharacterWithCamera();
+		
+		// Try to make player directly move with diagonal direction.
+		
+		if(moveInput.x != 0 && moveInput.z != 0)
+		{
+			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.x * moveInput.z));
+		}
+		else if(moveInput.x == 0)
+		{
+			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.z));
+		}
+		else if(moveInput.z == 0)
+		{
+			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.x));
+		}
+		
+		// try to make player directly move
+		
+		currentVelocity = transform.TransformDirection(moveInput);
+		CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+		if(controller.isGrounded == true && transform.parent == originalParent)
+		{
+			if(GetInputJump() == true)
+			{
+				jumpVelocity = 0.1f;
+				currentVelocity += new Vector3(0, jumpVelocity * 24f, 0);
+			}
+			else
+			{
+				currentVelocity = new Vector3(currentVelocity.x, -0.01f, currentVelocity.z);
+			}
+			currentVelocity = currentVelocity * Time.smoothDeltaTime *4f;
+		}
+		else if(transform.parent != this.originalParent)
+		{
+			Debug.Log("checking below");
+			if(GetInputJump() == true)
+			{
+				jumpVelocity = 0.1f;
+				currentVelocity += new Vector3(0, jumpVelocity * 24f, 0);
+				transform.parent = originalParent;
+			}
+			currentVelocity = currentVelocity * Time.smoothDeltaTime *4f;
+			RaycastHit[] hits = Physics.RaycastAll(transform.position, -transform.up, transform.localScale.y + 1f, layerMask);
+			if(hits.Length == 0)
+			{
+				transform.parent = originalParent;
+			}
+			else if(hits[0].transform.gameObject.GetComponent<PlatformMovement>() == null)
+			{
+				transform.parent = originalParent;
+			}
+		}
+		else
+		{
+
+			currentVelocity += new Vector3(0, jumpVelocity * 24f, 0);
+			if(jumpVelocity > -0.1f)
+			{
+				jumpVelocity -= 0.22f * Time.smoothDeltaTime;
+				if(jumpVelocity == 0f)
+				{
+					jumpVelocity -= 0.22f * Time.smoothDeltaTime;
+				}
+			}
+			currentVelocity = currentVelocity * Time.smoothDeltaTime *4f;
+			currentVelocity = Vector3.Lerp(new Vector3(previousVelocity.x, currentVelocity.y, previousVelocity.y), currentVelocity, 0.02f);
+		}
+		Vector3 previousPlatformMove = Vector3.zero;
+		if(controller.isGrounded == true)
+		{
+			RaycastHit[] hits = Physics.RaycastAll(transform.position, -transform.up, transform.localScale.y + 1f, layerMask);
+			if(hits.Length != 0)
+			{
+				for(int i = 0; i < hits.Length; i++)
+				{
+					if(hits[i].transform.gameObject.GetComponent<PlatformMovement>() != null)
+					{
+						transform.parent = hits[i].transform;
+					}
+					if(hits[i].transform.gameObject.rigidbody != null)
+					{
+						hits[i].transform.gameObject.rigidbody.AddForceAtPosition(-Vector3.up * 5f, hits[i].point);
+					}
+				}
+			}
+		}
+		controller.Move(currentVelocity);
+		previousVelocity = new Vector2(currentVelocity.x, currentVelocity.z);
+		if(controller.isGrounded == true)
+		{
+			currentVelocity = new Vector3(currentVelocity.x, 0f, currentVelocity.z);
+		}
+		if(previousPlatformMove != Vector3.zero && previousPlatformMove == -currentVelocity)
+		{
+			currentVelocity = Vector3.zero;
+		}
+	}
+	
+	private void ProcessPlayerMotion()
+	{
+		moveInput = new Vector3(GetInputX(), 0, GetInputY());
+		SnapAlignCharacterWithCamera();
+		
+		// Try to make player directly move with diagonal direction.
+		
+		if(moveInput.x != 0 && moveInput.z != 0)
+		{
+			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.x * moveInput.z));
+		}
+		else if(moveInput.x == 0)
+		{
+			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.z));
+		}
+		else if(moveInput.z == 0)
+		{
+			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.x));
+		}
+		
+		// try to make player directly move
+		
+		currentVelocity = transform.TransformDirection(moveInput);
+		if(GetInputJump() == true && jumpVelocity == 0f)
+		{
+			jumpVelocity = 0.3f;
+			currentVelocity += new Vector3(0, jumpVelocity *5f, 0);
+		}
+		RaycastHit[] hits = Physics.RaycastAll(transform.position - new Vector3(0, transform.localScale.y*0.8f, 0) + transform.forward *0.5f, currentVelocity, 1f, layerMask);
+		if(hits.Length != 0)
+		{
+			currentVelocity = new Vector3(0, 0, 0);
+		}
+		hits = Physics.RaycastAll(transform.position + new Vector3(0, transform.localScale.y*0.75f, 0), currentVelocity, 1f, layerMask);
+		if(hits.Length != 0)
+		{
+			currentVelocity = new Vector3(0, 0, 0);
+		}
+		hits = Physics.RaycastAll(transform.position, -transform.up, transform.localScale.y + 0.3f, layerMask);
+		if(hits.Length == 0)
+		{
+			currentVelocity += new Vector3(0, jumpVelocity *5f, 0);
+			if(jumpVelocity > -0.25f)
+			{
+				jumpVelocity -= 0.01f * Time.deltaTime;
+				if(jumpVelocity == 0f)
+				{
+					jumpVelocity -= 0.01f * Time.deltaTime;
+				}
+			}
+		}
+		else
+		{
+			jumpVelocity = 0f;
+		}
+		currentVelocity = currentVelocity * Time.deltaTime *10f;
+		transform.Translate(currentVelocity, Space.World);
+	}
+	
+	private float GetInputX()
+	{
+		if(textPlane != null)
+		{
+			if(textPlane.renderer.sharedMaterial.name != "transparent")
+			{
+				return 0f;
+			}
+		}
+		return Input.GetAxis("Horizontal");
+	}
+	
+	private float GetInputY()
+	{
+		if(textPlane != null)
+		{
+			if(textPlane.renderer.sharedMaterial.name != "transparent")
+			{
+				return 0f;
+			}
+		}
+		return Input.GetAxis("Vertical");
+	}
+	
+	private bool GetInputJump()
+	{
+		if(textPlane != null)
+		{
+			if(textPlane.renderer.sharedMaterial.name != "transparent")
+			{
+				return false;
+			}
+		}
+		return Input.GetButton("Jump");
+	}
+	
+	private void SnapAlignCharacterWithCamera()
+	{
+		if(moveInput.z != 0 || moveInput.x != 0)
+		{
+			transform.rotation = Quaternion.Euler(transform.eulerAngles.x, Camera.mainCamera.transform.eulerAngles.y, transform.eulerAngles.z);
+			float offset = 0f;
+			if(moveInput.z < 0)
+			{
+				offset = 180f;
+			}
+			if(moveInput.z == 0)
+			{
+				offset += moveInput.x/Mathf.Abs(moveInput.x)*90f;
+			}
+			else
+			{
+				offset += Mathf.Atan(moveInput.x/moveInput.z) * 45f;
+			}
+			transform.rotation = Quaternion.Euler(transform.eulerAngles.x, (transform.eulerAngles.y+offset), transform.eulerAngles.z);
+		}
+	}
+}
