@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The stand-in's state is static: tests run one at a time, each on a cleared host.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest
+{
+	protected const float frame = 0.02f;
+
+	protected SceneTest()
+	{
+		Host.Reset();
+	}
+
+	protected static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++) Host.Frame(frame);
+	}
+
+	// A button held for one frame, then released.
+	protected static void Press(string button)
+	{
+		Host.SetButton(button, true);
+		Host.Frame(frame);
+		Host.SetButton(button, false);
+	}
+
+	protected static void RunUntil(Func<bool> done, float seconds = 10)
+	{
+		for (float t = 0; !done(); t += frame) {
+			Assert.True(t < seconds, "not done within " + seconds + " s");
+			Host.Frame(frame);
+		}
+	}
+}
