@@ -28,12 +28,16 @@ public static class Scenes
 		return list;
 	}
 
+	public static Camera MainCamera(Vector3 position)
+	{
+		GameObject camera = Make("Main Camera", position, Vector3.one);
+		camera.tag = "MainCamera";
+		return camera.AddComponent<Camera>();
+	}
+
 	public static StartMenu StartMenu()
 	{
-		GameObject camera = Make("Main Camera", new Vector3(0, 0, -10), Vector3.one);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		StartMenu menu = camera.AddComponent<StartMenu>();
+		StartMenu menu = MainCamera(new Vector3(0, 0, -10)).gameObject.AddComponent<StartMenu>();
 		menu.LevelSelectPosition = Make("LevelSelectPosition", new Vector3(0, 10, -10), Vector3.one).AddComponent<Camera>();
 		menu.HelpGuidePosition = Make("HelpGuidePosition", new Vector3(-10, 10, -10), Vector3.one).AddComponent<Camera>();
 		Tile("Level_Choice0101", 1, 1, true, "Level01-1.01");
@@ -110,10 +114,7 @@ public static class Scenes
 		Box("Ground", new Vector3(0, -0.5f, 10), new Vector3(20, 1, 40));
 		Box("Checkpoint", new Vector3(0, -0.5f, 0), new Vector3(2, 1, 2)).tag = "Checkpoint";
 		TP_Motor player = Character<Animation_Drew, TP_Motor>("Drew", new Vector3(0, 1, 0)).GetComponent<TP_Motor>();
-		GameObject camera = Make("Main Camera", new Vector3(0, 1, -5), Vector3.one);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		camera.AddComponent<TP_Camera>().TargetLookAt = player.transform;
+		MainCamera(new Vector3(0, 1, -5)).gameObject.AddComponent<TP_Camera>().TargetLookAt = player.transform;
 		EndLevelTrigger end = Box("EndLevelTrigger", new Vector3(0, 1, 12), new Vector3(6, 4, 2), true).gameObject.AddComponent<EndLevelTrigger>();
 		end.fadeToBlack = Shown("FadeToBlack", new Vector3(0, 1, -4), Vector3.one);
 		end.beginAnimationSpeed = 1275;

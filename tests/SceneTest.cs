@@ -27,6 +27,14 @@ public abstract class SceneTest
 		Host.SetButton(button, false);
 	}
 
+	// An axis held for some frames, then released.
+	protected static void Hold(string axis, float value, int frames)
+	{
+		Host.SetAxis(axis, value);
+		Frames(frames);
+		Host.SetAxis(axis, 0);
+	}
+
 	protected static void RunUntil(Func<bool> done, float seconds = 10)
 	{
 		for (float t = 0; !done(); t += frame) {
