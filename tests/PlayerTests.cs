@@ -25,8 +25,7 @@ public class PlayerTests : SceneTest
 		Assert.InRange(player.transform.position.z, 1.5f, 2.5f);
 		Assert.Equal(0, player.transform.position.x, 3);
 		Assert.Equal(1, player.transform.position.y, 3);
-		string frameName = player.transform.Find("Frame_000").Find("Frame_000_1").renderer.sharedMaterial.name;
-		Assert.InRange(int.Parse(frameName.Substring(frameName.LastIndexOf('_') + 1)), 9, 24);
+		Assert.InRange(FrameOf(player, 1), 9, 24);
 
 		Hold("Horizontal", 1, 10);
 		Assert.Equal(90, player.transform.eulerAngles.y, 1);
@@ -189,7 +188,6 @@ public class PlayerTests : SceneTest
 
 		bird.GetComponent<TP_Motor_Quatavio>().currentVelocity = Vector3.forward;
 		Frames(20);
-		string wing = bird.transform.Find("Frame_000").Find("Frame_000_1").renderer.sharedMaterial.name;
-		Assert.InRange(int.Parse(wing.Substring(12)), 3, 9);
+		Assert.InRange(FrameOf(bird.transform, 1), 3, 9);
 	}
 }

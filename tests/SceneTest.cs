@@ -14,6 +14,19 @@ public abstract class SceneTest
 		Host.Reset();
 	}
 
+	// An object at the origin showing a material of its own, with the component.
+	protected static T Make<T>(string name) where T : Component
+	{
+		return Scenes.Shown(name, Vector3.zero, Vector3.one).AddComponent<T>();
+	}
+
+	// The frame of its AnimationMaterialList that a body part of Scenes.Character shows.
+	protected static int FrameOf(Component character, int part)
+	{
+		string material = character.transform.Find("Frame_000").Find("Frame_000_" + part).renderer.sharedMaterial.name;
+		return int.Parse(material.Substring(12));
+	}
+
 	protected static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++) Host.Frame(frame);

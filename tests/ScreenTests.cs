@@ -7,11 +7,6 @@ using Xunit;
 // J3 older menus, J4 credits, J5 debug and text helpers.
 public class ScreenTests : SceneTest
 {
-	static T Make<T>(string name) where T : Component
-	{
-		return Scenes.Shown(name, Vector3.zero, Vector3.one).AddComponent<T>();
-	}
-
 	// A click at a screen point, and the level it loaded.
 	static string Click(float x, float y)
 	{
