@@ -48,6 +48,38 @@ public abstract class SceneTest
 		Host.SetAxis(axis, 0);
 	}
 
+	protected static CharacterController Walker(Vector3 position)
+	{
+		return Scenes.Make("Walker", position, Vector3.one).AddComponent<CharacterController>();
+	}
+
+	// One step to the point, then a frame.
+	protected static void WalkTo(CharacterController walker, Vector3 point)
+	{
+		walker.Move(point - walker.transform.position);
+		Host.Frame(frame);
+	}
+
+	protected static T Trigger<T>(Vector3 position) where T : Component
+	{
+		return Scenes.Box(typeof(T).Name, position, new Vector3(4, 4, 4), true).gameObject.AddComponent<T>();
+	}
+
+	// A trigger whose first child, the step it shows, stands at the same place.
+	protected static Transform Stepped<T>(Vector3 position) where T : Component
+	{
+		T trigger = Trigger<T>(position);
+		return Scenes.Shown("Step", position, Vector3.one, trigger.gameObject).transform;
+	}
+
+	// A walker steps into a trigger at the point.
+	protected static void Enter(Vector3 point)
+	{
+		CharacterController walker = Walker(Vector3.zero);
+		Host.Frame(frame);
+		WalkTo(walker, point);
+	}
+
 	protected static void RunUntil(Func<bool> done, float seconds = 10)
 	{
 		for (float t = 0; !done(); t += frame) {
