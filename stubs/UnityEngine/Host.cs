@@ -50,7 +50,7 @@ namespace UnityEngine
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy; }
 
-		static void Update(MonoBehaviour b, string message)
+		static void StartThenSend(MonoBehaviour b, string message)
 		{
 			if (!Runs(b)) return;
 			if (!b.started) {
@@ -68,10 +68,10 @@ namespace UnityEngine
 			inFrame = true;
 			WakePending();
 			MonoBehaviour[] scripts = behaviours.ToArray();
-			foreach (MonoBehaviour b in scripts) Update(b, null);
-			foreach (MonoBehaviour b in scripts) Update(b, "Update");
+			foreach (MonoBehaviour b in scripts) StartThenSend(b, null);
+			foreach (MonoBehaviour b in scripts) StartThenSend(b, "Update");
 			foreach (MonoBehaviour b in scripts) if (Runs(b)) b.StepCoroutines();
-			foreach (MonoBehaviour b in scripts) Update(b, "LateUpdate");
+			foreach (MonoBehaviour b in scripts) StartThenSend(b, "LateUpdate");
 			Physics.SendTriggerMessages();
 			if (mouseOver != null && mouseOver.activeInHierarchy)
 				foreach (MonoBehaviour b in mouseOver.components.OfType<MonoBehaviour>().ToArray()) b.Send("OnMouseOver");
