@@ -16,9 +16,11 @@ namespace UnityEngine
 
 		static Vector3 Abs(Vector3 v) { return new Vector3(Mathf.Abs(v.x), Mathf.Abs(v.y), Mathf.Abs(v.z)); }
 
-		internal bool Overlaps(Collider other)
+		// Whether the boxes overlap, across x and z and, unless told otherwise, in height.
+		internal bool Overlaps(Collider other, bool inHeight = true)
 		{
-			return min.x < other.max.x && other.min.x < max.x && min.y < other.max.y && other.min.y < max.y && min.z < other.max.z && other.min.z < max.z;
+			Vector3 a0 = min, a1 = max, b0 = other.min, b1 = other.max;
+			return a0.x < b1.x && b0.x < a1.x && a0.z < b1.z && b0.z < a1.z && (!inHeight || a0.y < b1.y && b0.y < a1.y);
 		}
 	}
 
@@ -46,7 +48,7 @@ namespace UnityEngine
 				if (c.isTrigger || c.transform.IsInside(transform) || Physics.Ignored(gameObject.layer, c.gameObject.layer)) continue;
 				float top = c.max.y;
 				if (top > bottomBefore + skin || top < bottom || top <= landOn) continue;
-				if (min.x < c.max.x && c.min.x < max.x && min.z < c.max.z && c.min.z < max.z) landOn = top;
+				if (Overlaps(c, false)) landOn = top;
 			}
 			if (landOn == float.MinValue) return;
 			transform.position = new Vector3(transform.position.x, landOn + half, transform.position.z);
@@ -84,7 +86,7 @@ namespace UnityEngine
 
 		internal static bool Ignored(int layer1, int layer2) { return ignored.Contains(layer1 * 32 + layer2); }
 
-		internal static IEnumerable<Collider> Live()
+		internal static Collider[] Live()
 		{
 			return Object.all.OfType<Collider>().Where(c => c.gameObject.activeInHierarchy).ToArray();
 		}
@@ -125,7 +127,7 @@ namespace UnityEngine
 		// overlap send OnTriggerEnter to the scripts of both objects; OnTriggerExit when they part.
 		internal static void SendTriggerMessages()
 		{
-			Collider[] live = Live().ToArray();
+			Collider[] live = Live();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider trigger in live.Where(c => c.isTrigger))
 				foreach (Collider other in live)
