@@ -54,16 +54,26 @@ public class PlayerTests : SceneTest
 		Frames(5);
 		Assert.Same(platform.transform, player.transform.parent);
 		Assert.True(body.force.y < 0);
-		Frames(50);
-		Assert.InRange(platform.transform.position.x, 1.5f, 2.5f);
-		Assert.Equal(platform.transform.position.x, player.transform.position.x, 2);
-		Assert.Equal(11, player.transform.position.y, 2);
+		// Carried: the player keeps its place on the moving platform.
+		void Carried(int frames)
+		{
+			float start = platform.transform.position.x, offset = player.transform.position.x - start;
+			Frames(frames);
+			Assert.True(Mathf.Abs(platform.transform.position.x - start) > 0.5f);
+			Assert.Equal(offset, player.transform.position.x - platform.transform.position.x, 3);
+			Assert.Equal(11, player.transform.position.y, 2);
+		}
+		Carried(50);
 
-		Host.SetButton("Jump", true);
-		Frames(3);
-		Host.SetButton("Jump", false);
+		float top = 0;
+		Press("Jump");
 		Assert.Null(player.transform.parent);
-		Assert.True(player.transform.position.y > 11.2f);
+		RunUntil(() => {
+			top = Mathf.Max(top, player.transform.position.y);
+			return player.transform.parent == platform.transform;
+		});
+		Assert.True(top > 11.5f);
+		Carried(20);
 	}
 
 	[Fact]

@@ -34,14 +34,14 @@ namespace UnityEngine
 
 		internal override Vector3 size { get { return new Vector3(transform.localScale.x, 2 * transform.localScale.y, transform.localScale.z); } }
 
-		// Sideways moves are not blocked; a move down stops on the top of the highest solid box below.
+		// Sideways moves are not blocked; a move down stops on the top of the highest solid box below, and only a move down grounds it.
 		public void Move(Vector3 motion)
 		{
 			float half = Mathf.Abs(size.y) * 0.5f;
 			float bottomBefore = transform.position.y - half;
 			transform.position = transform.position + motion;
 			isGrounded = false;
-			if (motion.y > 0) return;
+			if (motion.y >= 0) return;
 			float bottom = transform.position.y - half;
 			float landOn = float.MinValue;
 			foreach (Collider c in Physics.Live()) {
