@@ -102,10 +102,10 @@ public class AnimationTests : SceneTest
 		Assert.Contains(Part(obvalor, 2), new[] { "b000", "b001", "b002", "b003" });
 		Assert.Equal("Frame_000_3", Part(obvalor, 3));
 		obvalor.talkingSource.Play();
-		Frames(3);
+		Frames(6);
 		Assert.Contains(Part(obvalor, 3), new[] { "f000", "f001", "f002" });
 		mission.currentScene = 9;
-		Frames(3);
+		Frames(6);
 		Assert.Contains(Part(obvalor, 3), new[] { "f005", "f006", "f007" });
 	}
 

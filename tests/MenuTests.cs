@@ -27,10 +27,18 @@ public class MenuTests : SceneTest
 	public void AnyKeyLeadsToLevelSelectWhereOnlyAnOpenTileLoads()
 	{
 		StartMenu menu = Scenes.StartMenu();
+		Vector3 home = menu.transform.position;
 		Host.Frame(frame);
 		Assert.Equal(StartMenu.MenuState.PressAnyButton, menu.currentState);
 		Press("Jump");
 		Assert.Equal(StartMenu.MenuState.LevelSelect, menu.currentState);
+		// Turned back halfway, the camera glides home; a key on the way sends it to the level select again.
+		Frames(40);
+		Vector3 turned = menu.transform.position;
+		Press("Back");
+		Frames(10);
+		Assert.True(Vector3.Distance(menu.transform.position, home) < Vector3.Distance(turned, home));
+		Press("Jump");
 		Glide(menu, menu.LevelSelectPosition);
 
 		Host.SetAxis("Horizontal", 1);

@@ -141,6 +141,7 @@ public class PlatformTests : SceneTest
 		Color toColor = new Color(1, 0, 0, 1);
 		trigger.AddComponent<Level07_09_Animation02>().toColor = toColor;
 		Transform drew = Scenes.Make("Drew", Vector3.zero, Vector3.one).transform;
+		drew.rotation = Quaternion.Euler(0, 90, 0);
 		trigger.AddComponent<Level07_09_Animation03>().drew = drew.gameObject;
 		Host.Frame(frame);
 		Assert.False(shown[0].activeSelf);
@@ -149,7 +150,8 @@ public class PlatformTests : SceneTest
 		Assert.True(shown[1].activeSelf && !hidden[1].activeSelf);
 		Assert.False(shown[0].activeSelf || RenderSettings.fog);
 		Frames(10);
-		Assert.Equal(-0.1f, drew.position.z, 3);
+		Assert.Equal(-0.1f, drew.position.x, 3);
+		Assert.Equal(0, drew.position.z, 3);
 		RunUntil(() => !hidden[0].activeSelf);
 		Assert.True(shown[0].activeSelf && RenderSettings.fog);
 		Assert.Equal(30, RenderSettings.fogStartDistance);

@@ -40,6 +40,14 @@ public class PlayerTests : SceneTest
 		});
 		Assert.InRange(top, 1.5f, 4);
 		Assert.Equal(1, player.transform.position.y, 3);
+
+		// A stick tilted a little sideways turns it by the stick's angle at full speed.
+		float z = player.transform.position.z;
+		Host.SetAxis("Horizontal", 0.2f);
+		Hold("Vertical", -1, 25);
+		Host.SetAxis("Horizontal", 0);
+		Assert.Equal(180 - Mathf.Atan(0.2f) * 180 / Mathf.PI, player.transform.eulerAngles.y, 1);
+		Assert.InRange(z - player.transform.position.z, 1.5f, 2.5f);
 	}
 
 	[Fact]

@@ -136,9 +136,9 @@ public class TriggerTests : SceneTest
 	{
 		AudioSource cameraSource = Scenes.MainCamera(Vector3.zero).gameObject.AddComponent<AudioSource>();
 		Font_Cutscene cutscene = Trigger<Font_Cutscene>(new Vector3(0, 1, 5));
-		cutscene.cutscene_text = new List<string> { "Hello", "Bye" };
-		cutscene.cutscene_time = new List<float> { 1, 1 };
-		cutscene.cutscene_audio = new List<AudioClip> { new AudioClip(), new AudioClip() };
+		cutscene.cutscene_text = new List<string> { "Hello", "Bye", "Again" };
+		cutscene.cutscene_time = new List<float> { 1, 1, 1 };
+		cutscene.cutscene_audio = new List<AudioClip> { new AudioClip(), new AudioClip(), new AudioClip() };
 		AudioSource speaker = Make<AudioSource>("Speaker");
 		cutscene.audioSource = new List<GameObject> { null, speaker.gameObject };
 		GUIText subtitle = Make<GUIText>("Subtitle");
@@ -166,6 +166,10 @@ public class TriggerTests : SceneTest
 		Host.Run(1);
 		Assert.Equal("Bye", subtitle.text);
 		Assert.True(speaker.isPlaying && speaker.clip == cutscene.cutscene_audio[1]);
+		// Past the end of the source list the main camera speaks again.
+		Host.Run(1.1f);
+		Assert.Equal("Again", subtitle.text);
+		Assert.Same(cutscene.cutscene_audio[2], cameraSource.clip);
 		Host.Run(1.1f);
 		Assert.Equal(string.Empty, subtitle.text);
 		Assert.False(cutscene.guiTextBackground.renderer.enabled);

@@ -16,7 +16,7 @@ public class Animation_Cat : Character_Animation {
 	public override void UpdateAnimation(Vector3 currentVelocity) {
 		deltaTimeAnimation += Time.deltaTime;
 
-		if (deltaTimeAnimation > 0.05f) {
+		if (deltaTimeAnimation > animationUpdateCounter) {
 			deltaTimeAnimation = 0;
 			foreach (Transform child in transform) {
 				if (child.gameObject.layer == 20) {

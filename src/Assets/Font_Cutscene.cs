@@ -44,7 +44,7 @@ public class Font_Cutscene : MonoBehaviour {
 				{
 					guiTextObject.guiText.text = cutscene_text[counter];
 				
-					if(audioSource.Count == 0 || audioSource[counter] == null)
+					if(counter >= audioSource.Count || audioSource[counter] == null)
 					{
 						Camera.main.GetComponent<AudioSource>().clip = cutscene_audio[counter];
 						Camera.main.GetComponent<AudioSource>().Play();

@@ -80,13 +80,17 @@ public class StartMenu : MonoBehaviour {
 
 		if (currentState == MenuState.PressAnyButton) {
 
-			if (Input.anyKeyDown) currentState = MenuState.LevelSelect;
+			if (Input.anyKeyDown) {
+				currentState = MenuState.LevelSelect;
+				animationTimer = 0;
+			}
 
 		} else if (currentState == MenuState.LevelSelect) {
 
 			if (Input.GetButton("Back")) {
 
 				currentState = MenuState.PressAnyButton;
+				animationTimer = 0;
 
 			} else {
 

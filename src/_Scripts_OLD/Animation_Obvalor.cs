@@ -16,7 +16,7 @@ public class Animation_Obvalor : Character_Animation {
 	public override void UpdateAnimation (Vector3 currentVelocity)
 	{		
 		deltaTimeAnimation += Time.deltaTime;
-		if (deltaTimeAnimation>0.05f){
+		if (deltaTimeAnimation>animationUpdateCounter){
 			deltaTimeAnimation = 0f;
 			foreach (Transform child in transform)
 			{	

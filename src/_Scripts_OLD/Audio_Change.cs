@@ -38,6 +38,7 @@ public class Audio_Change : MonoBehaviour
 	}
 	
 	void OnTriggerEnter(Collider c){
+		if (cutscene_started) return;
 		cutscene_started = true;
 		a1 = audioSource.GetComponent<AudioSource>();
 		a2 = audioSource.AddComponent("AudioSource") as AudioSource;

@@ -22,7 +22,7 @@ public class SwitchAnimation : MonoBehaviour
 		currentTime += Time.deltaTime;
 		if (currentTime > timeLimit){
 			currentTime = 0;
-			int r = Random.Range(1, animatedMaterials.Count-1);
+			int r = Random.Range(1, animatedMaterials.Count);
 			for (int i=0; i<r;i++)
 			{
 				current++;

@@ -17,6 +17,9 @@ public class VisiblePlatform3 : MonoBehaviour
 			}
 		}
 		listOfPlatforms[0].renderer.enabled = true;
+		foreach (Transform t in listOfPlatforms[0].transform){
+			t.renderer.enabled = true;
+		}
 	}
 	
 	// Update is called once per frame

@@ -198,7 +198,7 @@ public class TP_Motor : MonoBehaviour
 		
 		if(moveInput.x != 0 && moveInput.z != 0)
 		{
-			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.x * moveInput.z));
+			moveInput = new Vector3(0, 0f, Mathf.Max(Mathf.Abs(moveInput.x), Mathf.Abs(moveInput.z)));
 		}
 		else if(moveInput.x == 0)
 		{
@@ -301,7 +301,7 @@ public class TP_Motor : MonoBehaviour
 		
 		if(moveInput.x != 0 && moveInput.z != 0)
 		{
-			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.x * moveInput.z));
+			moveInput = new Vector3(0, 0f, Mathf.Max(Mathf.Abs(moveInput.x), Mathf.Abs(moveInput.z)));
 		}
 		else if(moveInput.x == 0)
 		{
@@ -403,7 +403,7 @@ public class TP_Motor : MonoBehaviour
 			}
 			else
 			{
-				offset += Mathf.Atan(moveInput.x/moveInput.z) * 45f;
+				offset += Mathf.Atan(moveInput.x/moveInput.z) * Mathf.Rad2Deg;
 			}
 			transform.rotation = Quaternion.Euler(transform.eulerAngles.x, (transform.eulerAngles.y+offset), transform.eulerAngles.z);
 		}

@@ -45,7 +45,7 @@ public class TP_Motor_Cat : MonoBehaviour
 		
 		if(moveInput.x != 0 && moveInput.z != 0)
 		{
-			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.x * moveInput.z));
+			moveInput = new Vector3(0, 0f, Mathf.Max(Mathf.Abs(moveInput.x), Mathf.Abs(moveInput.z)));
 		}
 		else if(moveInput.x == 0)
 		{
@@ -127,7 +127,7 @@ public class TP_Motor_Cat : MonoBehaviour
 		
 		if(moveInput.x != 0 && moveInput.z != 0)
 		{
-			moveInput = new Vector3(0, 0f, Mathf.Abs(moveInput.x * moveInput.z));
+			moveInput = new Vector3(0, 0f, Mathf.Max(Mathf.Abs(moveInput.x), Mathf.Abs(moveInput.z)));
 		}
 		else if(moveInput.x == 0)
 		{
@@ -287,7 +287,7 @@ public class TP_Motor_Cat : MonoBehaviour
 			}
 			else
 			{
-				offset += Mathf.Atan(moveInput.x/moveInput.z) * 45f;
+				offset += Mathf.Atan(moveInput.x/moveInput.z) * Mathf.Rad2Deg;
 			}
 			transform.rotation = Quaternion.Euler(transform.eulerAngles.x, (transform.eulerAngles.y+offset), transform.eulerAngles.z);
 		}

@@ -39,7 +39,7 @@ private void ProcessPlayerMotionCharacterController(){
 	SnapAlignCharacterWithCamera();
 
 	if(moveInput.x !=0 && moveInput.z != 0){
-		moveInput = new Vector3(0,0,Mathf.Abs(moveInput.x * moveInput.z));
+		moveInput = new Vector3(0,0,Mathf.Max(Mathf.Abs(moveInput.x), Mathf.Abs(moveInput.z)));
 	}else if(moveInput.x == 0){
 		moveInput = new Vector3(0,0,Mathf.Abs(moveInput.z));
 	}else if(moveInput.z == 0){
@@ -104,7 +104,7 @@ private void ProcessPlayerMotionCharacterController(){
 		SnapAlignCharacterWithCamera();
 
 		if(moveInput.x !=0 && moveInput.z != 0){
-			moveInput = new Vector3(0,0,Mathf.Abs(moveInput.x * moveInput.z));
+			moveInput = new Vector3(0,0,Mathf.Max(Mathf.Abs(moveInput.x), Mathf.Abs(moveInput.z)));
 		}else if(moveInput.x == 0){
 			moveInput = new Vector3(0,0,Mathf.Abs(moveInput.z));
 		}else if(moveInput.z == 0){
@@ -146,7 +146,7 @@ private void ProcessPlayerMotionCharacterController(){
 
 		currentVelocity *= Time.deltaTime*10f;
 
-		this.transform.Translate(currentVelocity);
+		this.transform.Translate(currentVelocity, Space.World);
 	}
 
 	private void ProcessVisiblePlane(){
@@ -271,7 +271,7 @@ private void ProcessPlayerMotionCharacterController(){
 			if(moveInput.z == 0){
 				directionSnappingOffset += (moveInput.x/Mathf.Abs(moveInput.x))*90;
 			}else{
-				directionSnappingOffset += Mathf.Atan(moveInput.x/moveInput.z)*45f;
+				directionSnappingOffset += Mathf.Atan(moveInput.x/moveInput.z)*Mathf.Rad2Deg;
 			}
 			
 			this.transform.rotation = Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y + directionSnappingOffset, this.transform.eulerAngles.z);

@@ -23,6 +23,7 @@ public class Level07_09_Animation02 : MonoBehaviour
 	}
 	
 	void OnTriggerEnter(Collider c){
+		if (started) return;
 		started = true;
 		t = 0;
 	}

@@ -16,7 +16,7 @@ public class Level07_09_Animation03 : MonoBehaviour
 	{
 		if (starting){
 			t += Time.smoothDeltaTime;
-			drew.transform.Translate(drew.transform.forward*-0.01f);
+			drew.transform.Translate(drew.transform.forward*-0.01f, Space.World);
 		}
 	}
 	
