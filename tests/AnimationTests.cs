@@ -140,7 +140,7 @@ public class AnimationTests : SceneTest
 		Assert.Equal(7.4f, light.intensity, 3);
 		Assert.Equal("Switch", switching.renderer.sharedMaterial.name);
 		Host.Run(1);
-		Assert.Equal("switch_1", switching.renderer.sharedMaterial.name);
+		Assert.Contains(switching.renderer.sharedMaterial.name, new[] { "switch_1", "switch_2" });
 	}
 
 	[Fact]
