@@ -32,7 +32,7 @@ public class MenuTests : SceneTest
 		Assert.Equal(StartMenu.MenuState.PressAnyButton, menu.currentState);
 		Press("Jump");
 		Assert.Equal(StartMenu.MenuState.LevelSelect, menu.currentState);
-		// Turned back halfway, the camera glides home; a key on the way sends it to the level select again.
+		// Turned back on its way, the camera glides home; a key on the way sends it to the level select again.
 		Frames(40);
 		Vector3 turned = menu.transform.position;
 		Press("Back");
