@@ -69,14 +69,14 @@ private void ProcessPlayerMotionCharacterController(){
 	}
 	currentVelocity *= Time.deltaTime*5f;
 
-	Vector3 platformForce = Vector3.zero;
+	Vector3 previousPlatformMove = Vector3.zero;
 	if(characterController.isGrounded){
 		RaycastHit[] raycastHit = Physics.RaycastAll(this.transform.position,-this.transform.up, this.transform.localScale.y+1, layerMask);
 		if(raycastHit.Length != 0){
 			for(int i = 0;i<raycastHit.Length;i++){
 				if(raycastHit[i].transform.gameObject.GetComponent<PlatformMovement>() != null){
-					platformForce = raycastHit[i].transform.gameObject.GetComponent<PlatformMovement>().difference;
-					currentVelocity = new Vector3(currentVelocity.x - platformForce.x,currentVelocity.y -(platformForce.y *5f),currentVelocity.z - platformForce.z);
+					previousPlatformMove = raycastHit[i].transform.gameObject.GetComponent<PlatformMovement>().difference;
+					currentVelocity = new Vector3(currentVelocity.x - previousPlatformMove.x,currentVelocity.y -(previousPlatformMove.y *5f),currentVelocity.z - previousPlatformMove.z);
 				}
 
 				if(raycastHit[i].transform.gameObject.rigidbody != null){
@@ -93,7 +93,7 @@ private void ProcessPlayerMotionCharacterController(){
 		currentVelocity = new Vector3(currentVelocity.x, 0 ,currentVelocity.z);
 	}
 
-	if(platformForce != Vector3.zero && platformForce == -currentVelocity){
+	if(previousPlatformMove != Vector3.zero && previousPlatformMove == -currentVelocity){
 		currentVelocity = Vector3.zero;
 	}
 
@@ -151,22 +151,22 @@ private void ProcessPlayerMotionCharacterController(){
 
 	private void ProcessVisiblePlane(){
 
-		GameObject closestPlane = null;
-		Vector3 closestPoint = Vector3.zero;
+		GameObject farthestPlane = null;
+		Vector3 farthestHitPoint = Vector3.zero;
 		RaycastHit[] raycastHit = Physics.RaycastAll(Camera.mainCamera.transform.position, -Camera.mainCamera.transform.position+this.transform.position, Vector3.Distance(Camera.mainCamera.transform.position, this.transform.position));
 		foreach(RaycastHit r in raycastHit){
 			if(r.collider.gameObject.layer == 20){
 				
-				if(closestPlane == null){
-					closestPlane = r.collider.gameObject;
-					closestPoint = r.point;
-				}else if(Vector3.Distance(closestPoint, Camera.mainCamera.transform.position) < Vector3.Distance(r.point, Camera.mainCamera.transform.position)){
-					closestPlane = r.collider.gameObject;
-					closestPoint = r.point;
+				if(farthestPlane == null){
+					farthestPlane = r.collider.gameObject;
+					farthestHitPoint = r.point;
+				}else if(Vector3.Distance(farthestHitPoint, Camera.mainCamera.transform.position) < Vector3.Distance(r.point, Camera.mainCamera.transform.position)){
+					farthestPlane = r.collider.gameObject;
+					farthestHitPoint = r.point;
 				}
 			}
 		}
-		if(closestPlane != null && closestPlane.name != "Frame_400"){
+		if(farthestPlane != null && farthestPlane.name != "Frame_400"){
 			
 			foreach(Transform t in this.transform){
 
@@ -184,8 +184,8 @@ private void ProcessPlayerMotionCharacterController(){
 			Transform cylinders = this.transform.Find("Cylinder");
 			for(int i = 1; i <= 9; i++){
 				cylinders.Find("Cylinder"+i).renderer.enabled = true;
-				cylinders.Find("Cylinder"+i).renderer.sharedMaterial = closestPlane.transform.Find(closestPlane.name+"_"+i).renderer.sharedMaterial;
-				cylinders.Find("Cylinder"+i).transform.position = (closestPlane.transform.Find(closestPlane.name+"_"+i).transform.position+this.transform.position)*0.5f;
+				cylinders.Find("Cylinder"+i).renderer.sharedMaterial = farthestPlane.transform.Find(farthestPlane.name+"_"+i).renderer.sharedMaterial;
+				cylinders.Find("Cylinder"+i).transform.position = (farthestPlane.transform.Find(farthestPlane.name+"_"+i).transform.position+this.transform.position)*0.5f;
 				cylinders.Find("Cylinder"+i).LookAt(Camera.mainCamera.transform.position);
 			}
 		}else{

@@ -100,7 +100,7 @@ private void ProcessPlayerMotionCharacterController(){
 		currentVelocity *= Time.deltaTime*3f;
 		currentVelocity = Vector3.Lerp(new Vector3(previousVelocity.x,currentVelocity.y,previousVelocity.y),currentVelocity,0.02f);
 	}
-	Vector3 platformForce = Vector3.zero;
+	Vector3 previousPlatformMove = Vector3.zero;
 	if(characterController.isGrounded){
 		RaycastHit[] raycastHit = Physics.RaycastAll(this.transform.position,-this.transform.up, this.transform.localScale.y+1, layerMask);
 		if(raycastHit.Length != 0){
@@ -123,7 +123,7 @@ private void ProcessPlayerMotionCharacterController(){
 		currentVelocity = new Vector3(currentVelocity.x, 0 ,currentVelocity.z);
 	}
 
-	if(platformForce != Vector3.zero && platformForce == -currentVelocity){
+	if(previousPlatformMove != Vector3.zero && previousPlatformMove == -currentVelocity){
 		currentVelocity = Vector3.zero;
 	}
 
@@ -185,7 +185,7 @@ private void ProcessVisiblePlane(){
 			farthestPlane = null;
 			perspectiveTimer = 0f;
 		}
-		Vector3 closestPoint = Vector3.zero;
+		Vector3 farthestHitPoint = Vector3.zero;
 		RaycastHit[] raycastHit = Physics.RaycastAll(Camera.mainCamera.transform.position, -Camera.mainCamera.transform.position+this.transform.position, Vector3.Distance(Camera.mainCamera.transform.position, this.transform.position));
 		if(farthestPlane == null){
 			foreach(RaycastHit r in raycastHit){
@@ -193,10 +193,10 @@ private void ProcessVisiblePlane(){
 
 					if(farthestPlane == null){
 						farthestPlane = r.collider.gameObject;
-						closestPoint = r.point;
-					}else if(Vector3.Distance(closestPoint, Camera.mainCamera.transform.position) < Vector3.Distance(r.point, Camera.mainCamera.transform.position)){
+						farthestHitPoint = r.point;
+					}else if(Vector3.Distance(farthestHitPoint, Camera.mainCamera.transform.position) < Vector3.Distance(r.point, Camera.mainCamera.transform.position)){
 						farthestPlane = r.collider.gameObject;
-						closestPoint = r.point;
+						farthestHitPoint = r.point;
 					}
 				}
 			}
