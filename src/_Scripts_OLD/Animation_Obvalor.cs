@@ -27,44 +27,44 @@ public class Animation_Obvalor : Character_Animation {
 							animationUpdateCounter = 0.1;
 							if (body.animatedObjectFour.Count > 0){
 								foreach (GameObject obj in body.animatedObjectFour){
-									string matname = obj.renderer.sharedMaterial.mainTexture.name;
-									string name = string.Empty+matname.Substring(0, matname.Length-1) + (int)Random.Range(0f,body.wind/2f);
-									GameObject obj2 = gameObjectAssetPath.transform.FindChild(obj.transform.parent.name).gameObject;
-									obj2 = obj2.transform.FindChild(obj.name[obj.name.Length-1]+string.Empty).gameObject;								
-									if (obj2.transform.FindChild(name)!=null){
-										obj.renderer.sharedMaterial = obj2.transform.FindChild(name).renderer.sharedMaterial;
+									string textureName = obj.renderer.sharedMaterial.mainTexture.name;
+									string imageName = string.Empty+textureName.Substring(0, textureName.Length-1) + (int)Random.Range(0f,body.wind/2f);
+									GameObject availableAccessory = gameObjectAssetPath.transform.FindChild(obj.transform.parent.name).gameObject;
+									availableAccessory = availableAccessory.transform.FindChild(obj.name[obj.name.Length-1]+string.Empty).gameObject;								
+									if (availableAccessory.transform.FindChild(imageName)!=null){
+										obj.renderer.sharedMaterial = availableAccessory.transform.FindChild(imageName).renderer.sharedMaterial;
 									}
 								}
 							}
 							
 							if (body.animatedObjectEight.Count > 0){
 								foreach (GameObject obj in body.animatedObjectEight){
-									string matname = obj.renderer.sharedMaterial.mainTexture.name;
-									string name = string.Empty+matname.Substring(0, matname.Length-1) + Random.Range(0,body.wind);
-									GameObject obj2 = gameObjectAssetPath.transform.FindChild(obj.transform.parent.name).gameObject;
-									obj2 = obj2.transform.FindChild(obj.name[obj.name.Length-1]+string.Empty).gameObject;								
-									if (obj2.transform.FindChild(name)!=null){
-										obj.renderer.sharedMaterial = obj2.transform.FindChild(name).renderer.sharedMaterial;
+									string textureName = obj.renderer.sharedMaterial.mainTexture.name;
+									string imageName = string.Empty+textureName.Substring(0, textureName.Length-1) + Random.Range(0,body.wind);
+									GameObject availableAccessory = gameObjectAssetPath.transform.FindChild(obj.transform.parent.name).gameObject;
+									availableAccessory = availableAccessory.transform.FindChild(obj.name[obj.name.Length-1]+string.Empty).gameObject;								
+									if (availableAccessory.transform.FindChild(imageName)!=null){
+										obj.renderer.sharedMaterial = availableAccessory.transform.FindChild(imageName).renderer.sharedMaterial;
 									}
 								}
 							}
 							if (talkingSource.isPlaying && talkingSource.clip.name == "cat_audio_dialogue_001"){
 								foreach (GameObject obj in body.face)
 								{
-									string matname = obj.renderer.sharedMaterial.mainTexture.name;							
-									string name = "";
+									string textureName = obj.renderer.sharedMaterial.mainTexture.name;							
+									string imageName = "";
 									if (talkingSource.transform.GetComponent<LevelMissionTemplate>().currentScene == 7 || talkingSource.transform.GetComponent<LevelMissionTemplate>().currentScene == 9){
-										name = string.Empty+matname.Substring(0,1)+"00"+Random.Range(5,8);
-										Debug.Log("closed "+name);										
+										imageName = string.Empty+textureName.Substring(0,1)+"00"+Random.Range(5,8);
+										Debug.Log("closed "+imageName);										
 									}
 									else{
-										name = string.Empty+matname.Substring(0,1)+"00"+Random.Range(0,3);
-										Debug.Log("opened "+name);
+										imageName = string.Empty+textureName.Substring(0,1)+"00"+Random.Range(0,3);
+										Debug.Log("opened "+imageName);
 									}
-									GameObject obj2 = gameObjectAssetPath.transform.FindChild(obj.transform.parent.name).gameObject;
-									obj2 = obj2.transform.FindChild(obj.name[obj.name.Length-1]+string.Empty).gameObject;								
-									if (obj2.transform.FindChild(name)!=null){
-										obj.renderer.sharedMaterial = obj2.transform.FindChild(name).renderer.sharedMaterial;
+									GameObject availableAccessory = gameObjectAssetPath.transform.FindChild(obj.transform.parent.name).gameObject;
+									availableAccessory = availableAccessory.transform.FindChild(obj.name[obj.name.Length-1]+string.Empty).gameObject;								
+									if (availableAccessory.transform.FindChild(imageName)!=null){
+										obj.renderer.sharedMaterial = availableAccessory.transform.FindChild(imageName).renderer.sharedMaterial;
 									}
 								}
 							}

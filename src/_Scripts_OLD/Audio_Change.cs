@@ -10,9 +10,9 @@ public class Audio_Change : MonoBehaviour
 	public GameObject guiTextObject;
 	public GameObject guiTextBackground;
 	public GameObject audioSource;
-	AudioSource a1;
-	AudioSource a2;
-	bool text_loaded;
+	AudioSource oldSource;
+	AudioSource newSource;
+	bool fadeDone;
 	
 	// Use this for initialization
 	void Start ()
@@ -26,12 +26,12 @@ public class Audio_Change : MonoBehaviour
 	{
 		if (cutscene_started){
 			timer += Time.deltaTime;
-			if (!text_loaded){
-				a1.volume -= 0.005f;
-				a2.volume += 0.005f;
-				if (a2.volume >= 1){
-					text_loaded = true;
-					Destroy(a1);
+			if (!fadeDone){
+				oldSource.volume -= 0.005f;
+				newSource.volume += 0.005f;
+				if (newSource.volume >= 1){
+					fadeDone = true;
+					Destroy(oldSource);
 				}
 			}
 		}
@@ -40,11 +40,11 @@ public class Audio_Change : MonoBehaviour
 	void OnTriggerEnter(Collider c){
 		if (cutscene_started) return;
 		cutscene_started = true;
-		a1 = audioSource.GetComponent<AudioSource>();
-		a2 = audioSource.AddComponent("AudioSource") as AudioSource;
-		a2.loop = true;
-		a2.clip = cutscene_audio;
-		a2.volume = 0f;
-		a2.Play();
+		oldSource = audioSource.GetComponent<AudioSource>();
+		newSource = audioSource.AddComponent("AudioSource") as AudioSource;
+		newSource.loop = true;
+		newSource.clip = cutscene_audio;
+		newSource.volume = 0f;
+		newSource.Play();
 	}
 }
