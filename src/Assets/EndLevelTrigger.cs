@@ -61,9 +61,7 @@ public class EndLevelTrigger : MonoBehaviour {
 	void OnTriggerEnter()
 	{
 		endAnimationStart = true;
-		Camera c = Camera.main;
-		TP_Camera tp = c.GetComponent<TP_Camera>();
-		tp.move = false;
+		Camera.main.GetComponent<TP_Camera>().move = false;
 		
 		if(fadeToBlack != null)
 		{

@@ -7,7 +7,6 @@ public class ChangeTextureSize : MonoBehaviour
 	void Awake ()
 	{
 		List<AnimationMaterialList> m = new List<AnimationMaterialList>();
-		Object[] objects = FindObjectsOfType(typeof(GameObject));
 		Debug.Log("I have "+m.Count);
 	}
 	

@@ -42,16 +42,12 @@ public class RestartLevelTrigger : MonoBehaviour {
 			
 			if (endAnimationCounter > endAnimationLimit) {
 				
-				UnityEngine.Object[] temp2 = UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
-				
-				foreach (UnityEngine.Object o in temp2) {
+				foreach (GameObject g in UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) {
 					
-					if (((GameObject)o).GetComponent<TP_Motor>()!=null) {
-						((GameObject)o).GetComponent<TP_Motor>().RestartAtCheckPoint();
+					if (g.GetComponent<TP_Motor>()!=null) {
+						g.GetComponent<TP_Motor>().RestartAtCheckPoint();
 
-						TP_Camera camera = ((TP_Camera)Camera.main.GetComponent<TP_Camera>());
-
-						camera.move = true;
+						Camera.main.GetComponent<TP_Camera>().move = true;
 
 						endAnimationStart = false;
 						
@@ -83,10 +79,7 @@ public class RestartLevelTrigger : MonoBehaviour {
 		
 		endAnimationStart = true;
 
-		Camera camera = Camera.main;
-		TP_Camera tp_camera = camera.GetComponent<TP_Camera>();
-
-		tp_camera.move = false;
+		Camera.main.GetComponent<TP_Camera>().move = false;
 
 		if (fadeToBlack != null) {
 

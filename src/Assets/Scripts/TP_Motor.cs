@@ -40,7 +40,7 @@ public class TP_Motor : MonoBehaviour
 		Physics.IgnoreLayerCollision(0, 22);
 		if(characterAnimator == null)
 		{
-			characterAnimator = (Character_Animation)GetComponent(typeof(Character_Animation));
+			characterAnimator = GetComponent<Character_Animation>();
 		}
 		originalParent = transform.parent;
 	}
@@ -83,7 +83,6 @@ public class TP_Motor : MonoBehaviour
 			farthestPlane = null;
 			perspectiveTimer = 0f;
 		}
-		Vector3[] hitPoints = new Vector3[10];
 		Vector3 farthestHitPoint = Vector3.zero;
 		RaycastHit[] hits = Physics.RaycastAll(Camera.mainCamera.transform.position, -Camera.mainCamera.transform.position + transform.position, Vector3.Distance(Camera.mainCamera.transform.position, transform.position));
 		if(farthestPlane == null)
@@ -212,7 +211,7 @@ public class TP_Motor : MonoBehaviour
 		// try to make player directly move
 		
 		currentVelocity = transform.TransformDirection(moveInput);
-		CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+		CharacterController controller = GetComponent<CharacterController>();
 		if(controller.isGrounded == true && transform.parent == originalParent)
 		{
 			if(GetInputJump() == true)

@@ -21,7 +21,7 @@ public class TP_Motor_Cat : MonoBehaviour
 		Physics.IgnoreLayerCollision(0, 20);
 		if(characterAnimator == null)
 		{
-			characterAnimator = (Character_Animation)GetComponent(typeof(Character_Animation));
+			characterAnimator = GetComponent<Character_Animation>();
 		}
 	}
 	
@@ -59,7 +59,7 @@ public class TP_Motor_Cat : MonoBehaviour
 		// try to make player directly move
 		
 		currentVelocity = transform.TransformDirection(moveInput);
-		CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+		CharacterController controller = GetComponent<CharacterController>();
 		if(controller.isGrounded == true)
 		{
 			if(GetInputJump() == true)
@@ -180,7 +180,6 @@ public class TP_Motor_Cat : MonoBehaviour
 	private void ProcessVisiblePlane()
 	{
 		GameObject farthestPlane = null;
-		Vector3[] hitPoints = new Vector3[10];
 		Vector3 farthestHitPoint = Vector3.zero;
 		RaycastHit[] hits = Physics.RaycastAll(Camera.mainCamera.transform.position, -Camera.mainCamera.transform.position + transform.position, Vector3.Distance(Camera.mainCamera.transform.position, transform.position));
 		foreach(RaycastHit hit in hits)
