@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J9 character animation, J10 scenery.
+// Character animation and scenery.
 public class AnimationTests : SceneTest
 {
 	static GameObject Character<TAnimation, TMotor>(string name) where TAnimation : Component where TMotor : Component

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J8 third-person camera.
+// The third-person camera.
 public class CameraTests : SceneTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1 start menu, J2 loading screens.
+// The start menu and the loading screens.
 public class MenuTests : SceneTest
 {
 	static void Glide(StartMenu menu, Camera goal)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J16 platforms, J17 the Level 07-09 cinematic.
+// Platforms and the Level 07-09 cinematic.
 public class PlatformTests : SceneTest
 {
 	static readonly Vector3 inside = new Vector3(0, 1, 5), outside = new Vector3(0, 1, -5);
@@ -158,7 +158,7 @@ public class PlatformTests : SceneTest
 		Assert.Equal(55, RenderSettings.fogEndDistance);
 		Assert.InRange(flaring.l.brightness, 19, 21);
 		RunUntil(() => flaring.l.brightness < 0);
-		Host.Run(20 - 0.02f * 11 - 20 * 0.5f);
+		Host.Run(20 - frame * 11 - 20 * 0.5f);
 		Assert.InRange(RenderSettings.fogColor.r, 0.5f, 0.99f);
 		Host.Run(10);
 		Assert.Equal(toColor, RenderSettings.fogColor);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J6 player, J7 other characters, J13 fall restart.
+// The player, the other characters and the fall restart.
 public class PlayerTests : SceneTest
 {
 	// Drew with the main camera 5 behind it, on a ground whose top is at y 0.
@@ -46,7 +46,7 @@ public class PlayerTests : SceneTest
 		Host.SetAxis("Horizontal", 0.2f);
 		Hold("Vertical", -1, 25);
 		Host.SetAxis("Horizontal", 0);
-		Assert.Equal(180 - Mathf.Atan(0.2f) * 180 / Mathf.PI, player.transform.eulerAngles.y, 1);
+		Assert.Equal(180 - Mathf.Atan(0.2f) * Mathf.Rad2Deg, player.transform.eulerAngles.y, 1);
 		Assert.InRange(z - player.transform.position.z, 1.5f, 2.5f);
 	}
 

@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J3 older menus, J4 credits, J5 debug and text helpers.
+// The older menus, the credits and the debug and text helpers.
 public class ScreenTests : SceneTest
 {
 	// A click at a screen point, and the level it loaded.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J11, J12 level ends, J14 mission texts, J15 cutscene and music: set going by a CharacterController
+// Level ends, mission texts, cutscene and music: set going by a CharacterController
 // walking into their trigger boxes.
 public class TriggerTests : SceneTest
 {
